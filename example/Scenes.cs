@@ -335,43 +335,27 @@ public static class Scenes
         customize.Monitor.sprite = looks.monitors[0];
         customize.Keyboard.sprite = looks.keyboards[0];
         customize.Laptop.sprite = looks.laptops[0];
-        int[] casePrices = { 0, 20, 40, 60, 80, 100, 150 };
-        GameObject casesList = Node("Cases", canvas);
-        for (int i = 0; i < looks.cases.Length; i++)
-        {
-            Case item = Skin<Case>(looks.cases[i], casesList);
-            item.name = looks.cases[i].name;
-            item.gemPrice = casePrices[i];
-            item.GetComponent<Button>().onClick.AddListener(item.SelectCase);
-        }
-        GameObject monitorsList = Node("Monitors", canvas);
-        for (int i = 0; i < looks.monitors.Length; i++)
-        {
-            Monitor item = Skin<Monitor>(looks.monitors[i], monitorsList);
-            item.name = looks.monitors[i].name;
-            item.gemPrice = i * 50;
-            item.GetComponent<Button>().onClick.AddListener(item.SelectMonitor);
-        }
-        GameObject keyboardsList = Node("Keyboards", canvas);
-        for (int i = 0; i < looks.keyboards.Length; i++)
-        {
-            Keyboard item = Skin<Keyboard>(looks.keyboards[i], keyboardsList);
-            item.name = looks.keyboards[i].name;
-            item.gemPrice = i * 30;
-            item.GetComponent<Button>().onClick.AddListener(item.SelectKeyboard);
-        }
-        GameObject laptopsList = Node("Laptops", canvas);
-        for (int i = 0; i < looks.laptops.Length; i++)
-        {
-            LaptopSkin item = Skin<LaptopSkin>(looks.laptops[i], laptopsList);
-            item.name = looks.laptops[i].name;
-            item.gemPrice = i * 100;
-            item.GetComponent<Button>().onClick.AddListener(item.SelectLaptopSkin);
-        }
+        Skins<Case>("Cases", looks.cases, 20, canvas, (item, name, price) => { item.name = name; item.gemPrice = price; return item.SelectCase; });
+        Skins<Monitor>("Monitors", looks.monitors, 50, canvas, (item, name, price) => { item.name = name; item.gemPrice = price; return item.SelectMonitor; });
+        Skins<Keyboard>("Keyboards", looks.keyboards, 30, canvas, (item, name, price) => { item.name = name; item.gemPrice = price; return item.SelectKeyboard; });
+        Skins<LaptopSkin>("Laptops", looks.laptops, 100, canvas, (item, name, price) => { item.name = name; item.gemPrice = price; return item.SelectLaptopSkin; });
         Tap("Apply", canvas, customize.Apply);
         Tap("Exit", canvas, customize.Exit);
         customize.Message = Panel("Message", canvas);
         return canvas;
+    }
+
+    /// <summary>
+    /// One list of skins, the base one first and free, each next one dearer by the step.
+    /// </summary>
+    static void Skins<T>(string listName, Sprite[] sprites, int step, GameObject canvas, System.Func<T, string, int, UnityAction> setUp) where T : MonoBehaviour, new()
+    {
+        GameObject list = Node(listName, canvas);
+        for (int i = 0; i < sprites.Length; i++)
+        {
+            T item = Skin<T>(sprites[i], list);
+            item.GetComponent<Button>().onClick.AddListener(setUp(item, sprites[i].name, i * step));
+        }
     }
 
     /// <summary>
