@@ -219,13 +219,13 @@ public class MotherBoard: MonoBehaviour {
                     cpuStorage.num++;
                     ramStorage.num++;
                     gpuStorage.num++;
+                    DataManager.Instance.SaveCPU(cpuStorage);
+                    DataManager.Instance.SaveRam(ramStorage);
+                    DataManager.Instance.SaveGPU(gpuStorage);
                 }
-                else
-                {
-                    cpuStorage = null;
-                    ramStorage = null;
-                    gpuStorage = null;
-                }
+                cpuStorage = null;
+                ramStorage = null;
+                gpuStorage = null;
                 StartCoroutine(ShowMessage());
 
                 DestroyCPU();
