@@ -39,6 +39,7 @@ public class AdManager : MonoBehaviour
         {
             Debug.Log("Ready interstitial");
             Admob.Instance().showInterstitial();
+            Admob.Instance().loadInterstitial();
         }
         else
         {
