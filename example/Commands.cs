@@ -47,7 +47,10 @@ public static class Commands
                 Host.Press(buttons[0]);
             }
         }
-        Host.Frame();
+        if (Host.Running)
+        {
+            Host.Frame();
+        }
         return answer + Changes();
     }
 
@@ -74,7 +77,7 @@ public static class Commands
 
     /// <summary>
     /// Each active Text's text, Image's sprite (with its fill when not full) and Toggle's state,
-    /// a line each with the object's path, where it changed since the last call.
+    /// a line each with the object's path, where it changed since the last call; "-" where it went.
     /// </summary>
     public static string Changes()
     {
@@ -105,9 +108,12 @@ public static class Commands
                 changes.Append(pair.Key + ": " + pair.Value + "\n");
             }
         }
-        foreach (string gone in shown.Keys.Where(path => !now.ContainsKey(path)))
+        // A screen that closed whole is one line; otherwise each thing that went.
+        List<string> gone = shown.Keys.Where(path => !now.ContainsKey(path)).ToList();
+        foreach (IGrouping<string, string> screen in gone.GroupBy(path => path.Split('/')[0]))
         {
-            changes.Append(gone + ": -\n");
+            bool closed = !now.Keys.Any(path => path.Split('/')[0] == screen.Key);
+            changes.Append(closed ? screen.Key + ": -\n" : string.Concat(screen.Select(path => path + ": -\n")));
         }
         shown = now;
         return changes.ToString();
