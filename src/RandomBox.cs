@@ -114,6 +114,7 @@ public class RandomBox : MonoBehaviour
             if (randomNumber >= startingAt && randomNumber < startingAt + cpuObj.randomBoxRate)
             {
                 Debug.Log("Get CPU  " + cpuObj.name);
+                DataManager.Instance.LoadCPU(cpuObj);
                 cpuObj.num += 1;
                 DataManager.Instance.SaveCPU(cpuObj);
                 randomItemSprite = cpuObj.gameObject.transform.GetChild(0).GetComponent<Image>().sprite;
@@ -127,6 +128,7 @@ public class RandomBox : MonoBehaviour
             if (randomNumber >= startingAt && randomNumber < startingAt + ramObj.randomBoxRate)
             {
                 Debug.Log("Ram  " + ramObj.name);
+                DataManager.Instance.LoadRam(ramObj);
                 ramObj.num += 1;
                 DataManager.Instance.SaveRam(ramObj);
                 randomItemSprite = ramObj.gameObject.transform.GetChild(0).GetComponent<Image>().sprite;
@@ -140,6 +142,7 @@ public class RandomBox : MonoBehaviour
             if (randomNumber >= startingAt && randomNumber < startingAt + GPUlist.transform.GetChild(i).GetComponent<GPU>().randomBoxRate)
             {
                 Debug.Log("GPU  " + gpuObj.name);
+                DataManager.Instance.LoadGPU(gpuObj);
                 gpuObj.num += 1;
                 DataManager.Instance.SaveGPU(gpuObj);
                 randomItemSprite = gpuObj.gameObject.transform.GetChild(0).GetComponent<Image>().sprite;
@@ -168,6 +171,7 @@ public class RandomBox : MonoBehaviour
             if (randomNumber >= startingAt && randomNumber < startingAt + cpuObj.randomBoxRate)
             {
                 Debug.Log("Get CPU  " + cpuObj.name);
+                DataManager.Instance.LoadCPU(cpuObj);
                 cpuObj.num += 1;
                 DataManager.Instance.SaveCPU(cpuObj);
                 randomItemSprite = cpuObj.gameObject.transform.GetChild(0).GetComponent<Image>().sprite;
@@ -181,6 +185,7 @@ public class RandomBox : MonoBehaviour
             if (randomNumber >= startingAt && randomNumber < startingAt + ramObj.randomBoxRate)
             {
                 Debug.Log("Ram  " + ramObj.name);
+                DataManager.Instance.LoadRam(ramObj);
                 ramObj.num += 1;
                 DataManager.Instance.SaveRam(ramObj);
                 randomItemSprite = ramObj.gameObject.transform.GetChild(0).GetComponent<Image>().sprite;
@@ -194,6 +199,7 @@ public class RandomBox : MonoBehaviour
             if (randomNumber >= startingAt && randomNumber < startingAt + GPUlist.transform.GetChild(i).GetComponent<GPU>().randomBoxRate)
             {
                 Debug.Log("GPU  " + gpuObj.name);
+                DataManager.Instance.LoadGPU(gpuObj);
                 gpuObj.num += 1;
                 DataManager.Instance.SaveGPU(gpuObj);
                 randomItemSprite = gpuObj.gameObject.transform.GetChild(0).GetComponent<Image>().sprite;

@@ -117,6 +117,15 @@ public class ShopTests : Play
     {
         PlayerPrefs.SetInt("Gem", 8);
         EnterGame();
+        // Three of each part saved, their lists not opened in this run
+        RandomBox box = Object.FindObjectOfType<RandomBox>();
+        foreach (GameObject list in new[] { box.CPUlist, box.Ramlist, box.GPUlist })
+        {
+            for (int i = 0; i < list.transform.childCount; i++)
+            {
+                PlayerPrefs.SetInt(list.transform.GetChild(i).name + "_num", 3);
+            }
+        }
         Press("MenuButton", "ToShop", "1/Buy");
         Assert.Equal("Chest", Sprite("RandomBoxCanvas/Chest"));
         Press("Chest");
@@ -125,7 +134,7 @@ public class ShopTests : Play
         Wait(1f);
         string won = Text("RandomBoxCanvas/ItemName");
         Assert.Equal(won, Sprite("RandomBoxCanvas/Chest"));
-        Assert.Equal(1, PlayerPrefs.GetInt(won + "_num"));
+        Assert.Equal(4, PlayerPrefs.GetInt(won + "_num"));
         Press("CloseChest");
         Assert.Null(Find("RandomBoxCanvas/Chest"));
     }
