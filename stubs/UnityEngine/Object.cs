@@ -82,7 +82,7 @@ namespace UnityEngine
         /// </summary>
         public static T FindObjectOfType<T>() where T : Object
         {
-            foreach (GameObject gameObject in Host.Objects)
+            foreach (GameObject gameObject in Host.objects)
             {
                 if (gameObject.activeInHierarchy)
                 {
