@@ -12,19 +12,6 @@ public class OverClock: MonoBehaviour {
     public static bool overClockUsed;
     public float useTime = 2f; //use 2 seconds to empty gauge
 
-    void Start()
-    {
-        if(DataManager.Instance.OverclockUsed == 0)
-        {
-            overClockUsed = false;
-        }
-        else
-        {
-            overClockUsed = true;
-        }
-        StartCoroutine(OverClockFill());
-    }
-
     void Update()
     {
         gauge.fillAmount = DataManager.Instance.Gauge;
@@ -41,6 +28,15 @@ public class OverClock: MonoBehaviour {
     void OnEnable()
     {
         gauge.fillAmount = DataManager.Instance.Gauge;
+        if(DataManager.Instance.OverclockUsed == 0)
+        {
+            overClockUsed = false;
+        }
+        else
+        {
+            overClockUsed = true;
+        }
+        StartCoroutine(OverClockFill());
     }
     IEnumerator OverClockFill()
     {

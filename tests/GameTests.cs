@@ -119,6 +119,16 @@ public class GameTests : Play
         Wait(12f);
         Press("UseOverclock");
         Assert.Equal(1, PlayerPrefs.GetInt("OverclockUsed"));
+
+        // Hidden and shown again, the gauge still drains and fills.
+        GameObject overclock = Find("UseOverclock");
+        overclock.SetActive(false);
+        overclock.SetActive(true);
+        Wait(3f);
+        Assert.Equal(0, PlayerPrefs.GetInt("OverclockUsed"));
+        float drained = PlayerPrefs.GetFloat("gauge");
+        Wait(2f);
+        Assert.Equal(drained + 2f / 900f, PlayerPrefs.GetFloat("gauge"), 5);
     }
 
     [Fact]
