@@ -16,7 +16,7 @@ public class SceneLinker : MonoBehaviour
                 if(instance == null)
                 {
                     GameObject container = new GameObject("SceneLinker2");
-                    container.AddComponent<SceneLinker>();
+                    instance = container.AddComponent<SceneLinker>();
                 }
             }
             return instance;
@@ -24,7 +24,7 @@ public class SceneLinker : MonoBehaviour
     }
     private void Start()
     {
-        if (instance == null)
+        if (instance == null || instance == this)
         {
             instance = this;
             DontDestroyOnLoad(this);

@@ -55,6 +55,12 @@ public class MainMenuTests : Play
         Assert.Equal(56, Gems);
         Assert.Equal(" LV 5", Text("HUD/Level"));
         Assert.Equal(12, PlayerPrefs.GetInt("StatPoint"));
+
+        // Started on its own, the game makes a linker that stays.
+        Host.Start("GameScene");
+        Wait(1f);
+        Assert.DoesNotContain("NullReferenceException", Log);
+        Assert.NotNull(Find("SceneLinker2"));
     }
 
     [Fact]
