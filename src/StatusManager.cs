@@ -175,13 +175,13 @@ public class StatusManager : MonoBehaviour {
         SoundManager.sounds.PlaySoundButtonClick();
         if(CriticalPoint > 30)
         {
-            CriticalPoint -= (CriticalPoint - 30);
             StatPoint += (CriticalPoint - 30) * 2;
+            CriticalPoint -= (CriticalPoint - 30);
         }
         else if(LuckPoint > 30)
         {
-            LuckPoint -= (LuckPoint - 30);
             StatPoint += (LuckPoint - 30) * 2;
+            LuckPoint -= (LuckPoint - 30);
         }
         statCanvas.SetActive(false);
     }

@@ -40,6 +40,17 @@ public class ShopTests : Play
         Press("Luck Slot/Upgrade", "Power Slot/Upgrade");
         Assert.Equal(1, PlayerPrefs.GetInt("LuckPoint"));
         Assert.Equal(0, PlayerPrefs.GetInt("PowerPoint"));
+
+        // Points past a cap go back at two each when the panel closes.
+        PlayerPrefs.SetInt("StatPoint", 0);
+        PlayerPrefs.SetInt("CriticalPoint", 33);
+        PlayerPrefs.SetInt("LuckPoint", 31);
+        Press("Exit");
+        Assert.Equal(30, PlayerPrefs.GetInt("CriticalPoint"));
+        Assert.Equal(6, PlayerPrefs.GetInt("StatPoint"));
+        Press("MenuButton", "OpenStatus", "Exit");
+        Assert.Equal(30, PlayerPrefs.GetInt("LuckPoint"));
+        Assert.Equal(8, PlayerPrefs.GetInt("StatPoint"));
     }
 
     [Fact]
