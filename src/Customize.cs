@@ -24,15 +24,14 @@ public class Customize : MonoBehaviour
     {
         get
         {
-            // If none exists, a new component is added but not stored here, so this call still
-            // returns null.
+            // If none exists, a new component is added and stored here.
             if (instance == null)
             {
                 instance = FindObjectOfType<Customize>();
                 if (instance == null)
                 {
                     var t = new GameObject("Customize2");
-                    t.AddComponent<Customize>();
+                    instance = t.AddComponent<Customize>();
                 }
             }
             return instance;

@@ -24,13 +24,12 @@ public class CustomizeDataManager : MonoBehaviour
         {
             if (instance == null)
             {
-                // If none is found, the new component is not stored here, so this call returns
-                // null.
+                // If none is found, a new component is added and stored here.
                 instance = FindObjectOfType<CustomizeDataManager>();
                 if (instance == null)
                 {
                     var t = new GameObject("CustomManager2");
-                    t.AddComponent<CustomizeDataManager>();
+                    instance = t.AddComponent<CustomizeDataManager>();
                 }
             }
             return instance;

@@ -19,8 +19,7 @@ public class DataManager : MonoBehaviour
         get
         {
             // Lazy lookup: finds the scene instance on first use. If none exists a new object gets
-            // the component, but instance stays null until that component registers itself, so
-            // this call returns null.
+            // the component, and that component is returned.
             if (instance == null)
             {
                 instance = FindObjectOfType<DataManager>();
@@ -28,7 +27,7 @@ public class DataManager : MonoBehaviour
                 if (instance == null)
                 {
                     var container = new GameObject("DataManager2");
-                    container.AddComponent<DataManager>();
+                    instance = container.AddComponent<DataManager>();
                 }
             }
 

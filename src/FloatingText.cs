@@ -24,7 +24,7 @@ public class FloatingText : MonoBehaviour
                 if (instance == null)
                 {
                     var container = new GameObject("FloatingText2");
-                    container.AddComponent<FloatingText>();
+                    instance = container.AddComponent<FloatingText>();
                 }
             }
 

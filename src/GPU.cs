@@ -22,7 +22,7 @@ public class GPU : MonoBehaviour
                 if (instance == null)
                 {
                     var container = new GameObject("GPU2");
-                    container.AddComponent<GPU>();
+                    instance = container.AddComponent<GPU>();
                 }
             }
 

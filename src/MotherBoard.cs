@@ -63,7 +63,7 @@ public class MotherBoard: MonoBehaviour {
                 if(instance == null)
                 {
                     GameObject container = new GameObject("MotherBoard2");
-                    container.AddComponent<MotherBoard>();
+                    instance = container.AddComponent<MotherBoard>();
                 }
             }
             return instance;

@@ -21,7 +21,7 @@ public class QuestManager : MonoBehaviour
                 if(instance == null)
                 {
                     GameObject container = new GameObject("QuestManager2");
-                    container.AddComponent<QuestManager>();
+                    instance = container.AddComponent<QuestManager>();
                 }
             }
             return instance;

@@ -35,7 +35,7 @@ public class RandomBox : MonoBehaviour
                 if(instance == null)
                 {
                     GameObject container = new GameObject("RandomBoxManager");
-                    container.AddComponent<RandomBox>();
+                    instance = container.AddComponent<RandomBox>();
                 }
             }
             return instance;

@@ -21,7 +21,7 @@ public class ShopManager : MonoBehaviour
                 if(instance == null)
                 {
                     GameObject container = new GameObject("ShopManager2");
-                    container.AddComponent<ShopManager>();
+                    instance = container.AddComponent<ShopManager>();
                 }
             }
             return instance;

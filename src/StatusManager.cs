@@ -29,7 +29,7 @@ public class StatusManager : MonoBehaviour {
                 if (instance == null)
                 {
                     GameObject container = new GameObject("StatusManager2");
-                    container.AddComponent<StatusManager>();
+                    instance = container.AddComponent<StatusManager>();
                 }
             }
             return instance;
