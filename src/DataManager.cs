@@ -353,7 +353,7 @@ public class DataManager : MonoBehaviour
     {
         // Matches only if a frame lands inside the exact second of midnight; a frame gap over that
         // second skips the reset, and several frames within it repeat it.
-        if(System.DateTime.Now.ToString("hh:mm:ss tt") == "12:00:00 AM")
+        if(System.DateTime.Now.ToString("hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture) == "12:00:00 AM")
         {
             QuestManager.Instance.DailyGem = 0;
             questManager.GetComponent<QuestManager>().UpdateUI();
