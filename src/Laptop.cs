@@ -29,8 +29,8 @@ public class Laptop : MonoBehaviour
         // Costs and coefficients grow geometrically: with defaults, cost at level n is 100 ×
         // 1.5^n, e.g. 150 for level 1.
         curCost = (long)(baseCost * Mathf.Pow(costPow, level - 1));
-        // At level 0 this gives 1.2/1.12 ≈ 1.07, so income is boosted before any laptop is bought.
-        curCoef = baseCoef * Mathf.Pow(upgradePow, level - 1);
+        // At level 0, before any laptop is bought, income is not boosted.
+        curCoef = level == 0 ? 1 : baseCoef * Mathf.Pow(upgradePow, level - 1);
         nextCost = (long)(baseCost * Mathf.Pow(costPow, level));
         nextCoef = baseCoef * Mathf.Pow(upgradePow, level);
         UpdateUI();
@@ -95,14 +95,17 @@ public class Laptop : MonoBehaviour
     #endregion
     #region AddLaptopCoinLoop
     /// <summary>
-    /// Pays half the boosted per-second income every 0.5 s, even before the laptop is bought.
+    /// Pays half the boosted per-second income every 0.5 s once the laptop is bought.
     /// </summary>
     private System.Collections.IEnumerator AddLaptopCoinLoop()
     {
         while (true)
         {
-            FloatingText.Instance.CreateFloatingText(2);
-            DataManager.Instance.Coin += (int)(DataManager.Instance.CoinPerSec * DataManager.Instance.CurRamcoef * curCoef/2);
+            if (level > 0)
+            {
+                FloatingText.Instance.CreateFloatingText(2);
+                DataManager.Instance.Coin += (int)(DataManager.Instance.CoinPerSec * DataManager.Instance.CurRamcoef * curCoef/2);
+            }
             yield return new WaitForSeconds(0.5f);
         }
     }

@@ -50,10 +50,20 @@ public class GameTests : Play
         EnterGame();
         long before = Coins;
         Wait(1f);
-        // 10 x 2 x 1.07, the laptop's coefficient before it is bought
-        Assert.Equal(4 * 21 + 2 * 10, Coins - before);
-        Assert.Equal("21", Text("GameView/FloatingText(Clone)/Text"));
-        Assert.Equal("10", Text("GameView/Laptop/FloatingText(Clone)/Text"));
+        // 10 x 2, and nothing from a laptop not bought yet
+        Assert.Equal(4 * 20, Coins - before);
+        Assert.Equal("20", Text("GameView/FloatingText(Clone)/Text"));
+        Assert.Null(Find("GameView/Laptop/FloatingText(Clone)/Text"));
+
+        PlayerPrefs.SetInt("Laptop_level", 1);
+        Host.Start("MainScene");
+        EnterGame();
+        before = Coins;
+        Wait(1f);
+        // 10 x 2 x 1.2, the first laptop's coefficient
+        Assert.Equal(4 * 24 + 2 * 12, Coins - before);
+        Assert.Equal("24", Text("GameView/FloatingText(Clone)/Text"));
+        Assert.Equal("12", Text("GameView/Laptop/FloatingText(Clone)/Text"));
     }
 
     [Fact]
@@ -102,8 +112,8 @@ public class GameTests : Play
         Wait(1f);
         long before = Coins;
         Wait(0.5f);
-        // Two doubled ticks of 10 x 1.07 x 2; the laptop's half is not doubled.
-        Assert.Equal(2 * 21 + 5, Coins - before);
+        // Two doubled ticks of 10 x 2
+        Assert.Equal(2 * 20, Coins - before);
         Wait(3f);
         Assert.Equal(1, DataManager.overclock);
         Assert.Equal(0, PlayerPrefs.GetInt("OverclockUsed"));
