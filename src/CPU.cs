@@ -67,7 +67,6 @@ public class CPU : MonoBehaviour
 
     public void UpdateUI()
     {
-        // With format "0,0" a cost of 0 shows as "00".
-        cpuDisplayer.text = "Cost : " + cost.ToString("0,0") + "\nNum : " + num + "\nSpeed : " + coinsPerClick;
+        cpuDisplayer.text = "Cost : " + cost.ToString("#,0") + "\nNum : " + num + "\nSpeed : " + coinsPerClick;
     }
 }

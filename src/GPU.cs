@@ -93,7 +93,6 @@ public class GPU : MonoBehaviour
 
     public void UpdateUI()
     {
-        // Format "0,0" shows 0 as "00".
-        gpuDisplayer.text = "Num : " + num + "\nCost : " + cost.ToString("0,0") + "\ncpu coef : x" + cpuCoefficient + ", ram coef : x" + ramCoefficient;
+        gpuDisplayer.text = "Num : " + num + "\nCost : " + cost.ToString("#,0") + "\ncpu coef : x" + cpuCoefficient + ", ram coef : x" + ramCoefficient;
     }
 }

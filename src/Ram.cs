@@ -53,6 +53,6 @@ public class Ram : MonoBehaviour {
 
     public void UpdateUI()
     {
-        ramDisplayer.text = RamName + " x " + num + "\nCost : " + cost.ToString("0,0") + "\nSpeed : " + coinPerSecond;
+        ramDisplayer.text = RamName + " x " + num + "\nCost : " + cost.ToString("#,0") + "\nSpeed : " + coinPerSecond;
     }
 }
