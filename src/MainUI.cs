@@ -91,10 +91,10 @@ public class MainUI : MonoBehaviour
 
     public void DoneHandling()
     {
-        SceneLinker.Instance.AdminHandled = true;
         SceneLinker.Instance.LinkerCoins = long.Parse(coinField.text);
         SceneLinker.Instance.LinkerGems = int.Parse(gemField.text);
         SceneLinker.Instance.LinkerLevel = int.Parse(levelField.text);
+        SceneLinker.Instance.AdminHandled = true;
         MessagePanel.GetComponent<Image>().color = new Color32(76, 169, 46, 180);
         StartCoroutine(ShowMessage("Applied!!"));
     }
