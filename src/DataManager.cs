@@ -318,7 +318,7 @@ public class DataManager : MonoBehaviour
     {
 
         //크기 조절
-        Screen.SetResolution((int)1280, (int)720, true);
+        Screen.SetResolution(1280, 720, true);
 
         if (SceneLinker.Instance.AdminHandled)
         {

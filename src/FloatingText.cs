@@ -60,7 +60,7 @@ public class FloatingText : MonoBehaviour
     public void CreateFloatingText(int mode)
     {
         // The prefab's first child must hold a Text component; every branch writes to it.
-        GameObject FloatingTx = Instantiate(floatingText) as GameObject;
+        GameObject FloatingTx = Instantiate(floatingText);
                 
         if (mode == 0)
         {
