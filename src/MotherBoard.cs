@@ -260,11 +260,11 @@ public class MotherBoard: MonoBehaviour {
 
     public void DestroyCPU()
     {
-        Image CPUSlotTmage = CPUslot.GetComponent<Image>();
+        Image CPUSlotImage = CPUslot.GetComponent<Image>();
 
-        CPUSlotTmage.sprite = null;
+        CPUSlotImage.sprite = null;
 
-        CPUSlotTmage.color = new Color(255, 255, 255, 0.1f);
+        CPUSlotImage.color = new Color(255, 255, 255, 0.1f);
         coinPerClick = 0;
         UpdateUI();
     }
@@ -288,11 +288,11 @@ public class MotherBoard: MonoBehaviour {
 
     public void DestroyRam()
     {
-        Image RamSlotTmage = RamSlot.GetComponent<Image>();
+        Image RamSlotImage = RamSlot.GetComponent<Image>();
         
-        RamSlotTmage.sprite = null;
+        RamSlotImage.sprite = null;
 
-        RamSlotTmage.color = new Color(255, 255, 255, 0.1f);
+        RamSlotImage.color = new Color(255, 255, 255, 0.1f);
         coinPerSec = 0;
         UpdateUI();
     }
