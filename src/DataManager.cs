@@ -49,9 +49,7 @@ public class DataManager : MonoBehaviour
                 return 0;
             }
 
-            var Coin = PlayerPrefs.GetString("Coin");
-
-            return long.Parse(Coin);
+            return long.Parse(PlayerPrefs.GetString("Coin"));
         }
         set
         {
@@ -68,9 +66,7 @@ public class DataManager : MonoBehaviour
                 return 1;
             }
 
-            var CoinPerClick = PlayerPrefs.GetString("coins_per_click", "1");
-
-            return long.Parse(CoinPerClick);
+            return long.Parse(PlayerPrefs.GetString("coins_per_click", "1"));
 
         }
         set
@@ -235,9 +231,7 @@ public class DataManager : MonoBehaviour
             {
                 return 0;
             }
-            var EXP = PlayerPrefs.GetString("EXP");
-
-            return long.Parse(EXP);
+            return long.Parse(PlayerPrefs.GetString("EXP"));
         }
         set
         {
